@@ -199,22 +199,15 @@ namespace DxfPosConverter
 
                     double dRadian = Math.PI * p_dRotate / 180;
 
-                    // The rotated coordinates are written back into this instance, and only the
-                    // offset is applied to the returned copy alone. A second call on the same
-                    // object therefore starts from the already rotated position.
-                    this.dStartX = bufStartX * Math.Cos(dRadian) - bufStartY * Math.Sin(dRadian) + p_dBaseX;
-                    this.dStartY = bufStartX * Math.Sin(dRadian) + bufStartY * Math.Cos(dRadian) + p_dBaseY;
-                    this.dEndX = bufEndX * Math.Cos(dRadian) - bufEndY * Math.Sin(dRadian) + p_dBaseX;
-                    this.dEndY = bufEndX * Math.Sin(dRadian) + bufEndY * Math.Cos(dRadian) + p_dBaseY;
-
-                    // The copy gets the rotated position plus the insertion point (p_dOffsetX,
-                    // p_dOffsetY), so the block base lands relative to where the block is
-                    // inserted.
+                    // Only the returned copy is rotated and moved; this instance stays as read, so
+                    // the block definition can be inserted again. The copy gets the rotated
+                    // position plus the insertion point (p_dOffsetX, p_dOffsetY), so the block
+                    // base lands on the insertion point.
                     buf.Type = this.Type;
-                    buf.dStartX = this.dStartX + p_dOffsetX;
-                    buf.dStartY = this.dStartY + p_dOffsetY;
-                    buf.dEndX = this.dEndX + p_dOffsetX;
-                    buf.dEndY = this.dEndY + p_dOffsetY;
+                    buf.dStartX = bufStartX * Math.Cos(dRadian) - bufStartY * Math.Sin(dRadian) + p_dOffsetX;
+                    buf.dStartY = bufStartX * Math.Sin(dRadian) + bufStartY * Math.Cos(dRadian) + p_dOffsetY;
+                    buf.dEndX = bufEndX * Math.Cos(dRadian) - bufEndY * Math.Sin(dRadian) + p_dOffsetX;
+                    buf.dEndY = bufEndX * Math.Sin(dRadian) + bufEndY * Math.Cos(dRadian) + p_dOffsetY;
                     buf.dRadius = this.dRadius;
                     // Arc angles are in degrees, so the block rotation is simply added. For
                     // example, an arc from 0 to 90 in a block inserted at 30 becomes 30 to 120.
@@ -263,19 +256,16 @@ namespace DxfPosConverter
                 /// <returns>原点を移動させたデータ</returns>
                 public object GetOffsetData(double p_dOffsetX, double p_dOffsetY, double p_dRotate, double p_dBaseX, double p_dBaseY)
                 {
-                    // Same transform as GraphicData.GetOffsetData. The rotated X/Y are kept in
-                    // this vertex, and the offset is added only to the returned copy.
+                    // Same transform as GraphicData.GetOffsetData. This vertex stays as read, and
+                    // only the returned copy is rotated and moved.
                     Vertex buf = new Vertex();
                     double bufX = this.dX - p_dBaseX;
                     double bufY = this.dY - p_dBaseY;
 
                     double dRadian = Math.PI * p_dRotate / 180;
 
-                    this.dX = bufX * Math.Cos(dRadian) - bufY * Math.Sin(dRadian) + p_dBaseX;
-                    this.dY = bufX * Math.Sin(dRadian) + bufY * Math.Cos(dRadian) + p_dBaseY;
-
-                    buf.dX = this.dX + p_dOffsetX;
-                    buf.dY = this.dY + p_dOffsetY;
+                    buf.dX = bufX * Math.Cos(dRadian) - bufY * Math.Sin(dRadian) + p_dOffsetX;
+                    buf.dY = bufX * Math.Sin(dRadian) + bufY * Math.Cos(dRadian) + p_dOffsetY;
                     // Z and bulge pass through unchanged. A rotation about Z does not alter the
                     // bulge value, which describes the arc of the following segment.
                     buf.dZ = this.dZ;
@@ -317,9 +307,10 @@ namespace DxfPosConverter
             bool bOk = false;
             p_strErr = "";
             p_strExclusionCmd = "";
-            // The caller's list is emptied first, so a failed read leaves it empty rather than
-            // holding the previous drawing.
-            p_arrData.Clear();
+            // The entities are read into a new list and handed over only on success, so a failed
+            // read leaves the caller's list holding the previous drawing.
+            ArrayList arrResult = p_arrData;
+            p_arrData = new ArrayList();
 
             if (File.Exists(p_strFilePath))
             {
@@ -571,9 +562,10 @@ namespace DxfPosConverter
                                                 // (truncated). For example, 0 and 2π give 0 and 360.
                                                 int nStartAngle = (int)(data.dStartAngle / Math.PI * 180);
                                                 int nEndAngle = (int)(data.dEndAngle / Math.PI * 180);
-                                                // The sweep is capped at one full turn past the
-                                                // start. When the end is below the start, the loop
-                                                // adds no vertices and the ellipse is still stored.
+                                                // An end below the start runs on through 360°, as
+                                                // ARC does. The sweep is capped at one full turn
+                                                // past the start.
+                                                if (nEndAngle < nStartAngle) { nEndAngle += 360; }
                                                 long nLastAngle = Math.Min((long)nEndAngle, (long)nStartAngle + 360);
 
                                                 // Blocks are sampled every 2 degrees. A full ellipse
@@ -821,6 +813,7 @@ namespace DxfPosConverter
                                     {
                                         int nStartAngle = (int)(data.dStartAngle / Math.PI * 180);
                                         int nEndAngle = (int)(data.dEndAngle / Math.PI * 180);
+                                        if (nEndAngle < nStartAngle) { nEndAngle += 360; }
                                         long nLastAngle = Math.Min((long)nEndAngle, (long)nStartAngle + 360);
 
                                         // Top-level ellipses are sampled every 5 degrees, coarser
@@ -850,6 +843,8 @@ namespace DxfPosConverter
 
             if (0 < p_arrData.Count)
             {
+                arrResult.Clear();
+                arrResult.AddRange(p_arrData);
                 bOk = true;
                 // A successful load marks the data as unedited.
                 g_bEdit = false;
@@ -1241,10 +1236,12 @@ namespace DxfPosConverter
         {
             // Each block gets copies of every graphic from the blocks it inserts, nested to any
             // depth. The INSERT entries themselves stay in the block.
+            ArrayList arrAddAll = new ArrayList();
             foreach (BlockData block in p_arrBlock)
             {
-                // The additions are collected separately and appended after the loop, because
-                // adding to arrGraphicData while enumerating it would throw.
+                // The additions are collected separately and appended after all blocks are
+                // expanded, so that each expansion sees the blocks as read and nothing is copied
+                // twice.
                 ArrayList arrAddGraphic = new ArrayList();
 
                 foreach (GraphicData graphic in block.arrGraphicData)
@@ -1255,9 +1252,14 @@ namespace DxfPosConverter
                     }
                 }
 
-                foreach (GraphicData graphic in arrAddGraphic)
+                arrAddAll.Add(arrAddGraphic);
+            }
+
+            for (int i = 0; i < p_arrBlock.Count; i++)
+            {
+                foreach (GraphicData graphic in (ArrayList)arrAddAll[i])
                 {
-                    block.arrGraphicData.Add(graphic);
+                    ((BlockData)p_arrBlock[i]).arrGraphicData.Add(graphic);
                 }
             }
         }
@@ -1298,15 +1300,20 @@ namespace DxfPosConverter
                     // その中身を洗い出す
                     foreach (GraphicData graphic in blockData.arrGraphicData)
                     {
+                        // Each copy is placed using this INSERT's own point and rotation with
+                        // the inserted block's base. Deeper levels are placed by their own INSERT
+                        // first and then by this one.
                         if (graphic.Type == GraphicType.INSERT)
                         {
-                            SetBlockData(p_arrAddGraphic, graphic, p_arrBlock, p_arrExpanding);
+                            ArrayList arrNested = new ArrayList();
+                            SetBlockData(arrNested, graphic, p_arrBlock, p_arrExpanding);
+                            foreach (GraphicData nested in arrNested)
+                            {
+                                p_arrAddGraphic.Add(nested.GetOffsetData(p_Graphic.dStartX, p_Graphic.dStartY, p_Graphic.dRotate, blockData.dBaseX, blockData.dBaseY));
+                            }
                         }
                         else
                         {
-                            // Each copy is placed using this INSERT's own point and rotation with
-                            // the inserted block's base. Deeper levels use their own INSERT
-                            // values.
                             p_arrAddGraphic.Add(graphic.GetOffsetData(p_Graphic.dStartX, p_Graphic.dStartY, p_Graphic.dRotate, blockData.dBaseX, blockData.dBaseY));
                         }
                     }
