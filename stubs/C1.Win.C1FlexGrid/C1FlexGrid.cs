@@ -107,6 +107,7 @@ namespace C1.Win.C1FlexGrid
         private string[] m_arrCaption = new string[0];
         private List<Row> m_listSelected;
         private int m_nSuspend;
+        private bool m_bSelChangePosted;
 
         public event EventHandler SelChange;
 
@@ -278,7 +279,8 @@ namespace C1.Win.C1FlexGrid
             {
                 m_nSuspend--;
             }
-            OnSelectionChanged(EventArgs.Empty);
+            m_listSelected = null;
+            RaiseSelChange();
         }
 
         internal DataGridViewRow BaseRow(int p_nRow)
@@ -362,9 +364,21 @@ namespace C1.Win.C1FlexGrid
                 return;
             }
             base.OnSelectionChanged(e);
-            if (m_nSuspend == 0 && SelChange != null)
+            if (m_nSuspend == 0 && !m_bSelChangePosted && IsHandleCreated)
             {
-                SelChange(this, e);
+                // DataGridView reports each row of a change on its own (a click after Ctrl+A
+                // unselects 3000 rows): SelChange is raised once, after the change.
+                m_bSelChangePosted = true;
+                BeginInvoke((MethodInvoker)RaiseSelChange);
+            }
+        }
+
+        private void RaiseSelChange()
+        {
+            m_bSelChangePosted = false;
+            if (!IsDisposed && SelChange != null)
+            {
+                SelChange(this, EventArgs.Empty);
             }
         }
 
