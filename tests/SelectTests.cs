@@ -137,5 +137,19 @@ namespace DxfPosConverter.Tests
                 Assert.All(Common.g_arrSelPoint, n => Assert.Equal(-1, n));
             });
         }
+
+        [Fact]
+        public void WriteIndexOutsideOneTo3000BecomesTheLastNo()
+        {
+            Ui.Run(ui =>
+            {
+                ui.Main.WriteIndex = 1;
+                Assert.Equal(1, ui.Main.WriteIndex);
+                ui.Main.WriteIndex = 0;
+                Assert.Equal(3000, ui.Main.WriteIndex);
+                ui.Main.WriteIndex = 3001;
+                Assert.Equal(3000, ui.Main.WriteIndex);
+            });
+        }
     }
 }

@@ -52,7 +52,7 @@ namespace DxfPosConverter.Tests
                 {
                     Common.g_bEdit = false;
                     ui.m_queAnswer.Clear();
-                    if (ui.Main != null)
+                    if (ui.Main != null && !ui.Main.IsDisposed)
                     {
                         ui.Main.Close();
                         ui.Main.Dispose();
