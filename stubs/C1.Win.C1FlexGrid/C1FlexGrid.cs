@@ -144,15 +144,6 @@ namespace C1.Win.C1FlexGrid
         /// </summary>
         public string ColumnInfo
         {
-            get
-            {
-                string[] arrCol = new string[Columns.Count];
-                for (int nCol = 0; nCol < Columns.Count; nCol++)
-                {
-                    arrCol[nCol] = m_arrCaption[nCol] + ":" + Columns[nCol].Width;
-                }
-                return string.Join(",", arrCol);
-            }
             set
             {
                 string[] arrCol = value.Split(',');
