@@ -49,7 +49,7 @@ namespace DxfPosConverter.Tests
 
                 ui.AnswerStartNo(3);
                 Ui.Call(ui.Main, "mnuGetAllPos_Click", null, null);
-                Assert.Equal(new[] { "0.000", "100.000" }, new[] { Grid(ui)[3, 1], Grid(ui)[4, 1] }.OrderBy(s => s.ToString().Length));
+                Assert.Equal(new[] { "0.000", "100.000" }, new[] { Grid(ui)[3, 1], Grid(ui)[4, 1] }.OrderBy(s => s.ToString()));
                 Assert.Equal(-1, Common.g_arrSelPoint[1]);
                 Assert.Equal(5, ui.Main.WriteIndex);
 
