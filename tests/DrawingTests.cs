@@ -102,7 +102,8 @@ namespace DxfPosConverter.Tests
             return new PointF(float.Parse(Ui.Field<Label>(ui.Main, "lblPosX").Text), float.Parse(Ui.Field<Label>(ui.Main, "lblPosY").Text));
         }
 
-        private static int YellowPixels(Ui ui)
+        /// <summary>The pixels of the drawing that match the colour test.</summary>
+        internal static int Pixels(Ui ui, System.Func<Color, bool> p_IsColor)
         {
             Bitmap bmp = (Bitmap)Ui.Field<PictureBox>(ui.Main, "picGraphic").Image;
             int nCount = 0;
@@ -110,11 +111,15 @@ namespace DxfPosConverter.Tests
             {
                 for (int y = 0; y < bmp.Height; y++)
                 {
-                    Color c = bmp.GetPixel(x, y);
-                    nCount += (c.R > 200 && c.G > 200 && c.B < 60) ? 1 : 0;
+                    nCount += p_IsColor(bmp.GetPixel(x, y)) ? 1 : 0;
                 }
             }
             return nCount;
+        }
+
+        private static int YellowPixels(Ui ui)
+        {
+            return Pixels(ui, c => c.R > 200 && c.G > 200 && c.B < 60);
         }
 
         [Fact]

@@ -204,16 +204,7 @@ namespace DxfPosConverter.Tests
 
         private static int MagentaPixels(Ui ui)
         {
-            Bitmap bmp = (Bitmap)Ui.Field<PictureBox>(ui.Main, "picGraphic").Image;
-            int nCount = 0;
-            for (int x = 0; x < bmp.Width; x++)
-            {
-                for (int y = 0; y < bmp.Height; y++)
-                {
-                    nCount += (bmp.GetPixel(x, y).ToArgb() == Color.Magenta.ToArgb()) ? 1 : 0;
-                }
-            }
-            return nCount;
+            return DrawingTests.Pixels(ui, c => c.ToArgb() == Color.Magenta.ToArgb());
         }
 
         [Fact]
