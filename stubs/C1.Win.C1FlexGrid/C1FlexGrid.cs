@@ -270,7 +270,6 @@ namespace C1.Win.C1FlexGrid
             {
                 m_nSuspend--;
             }
-            m_listSelected = null;
             RaiseSelChange();
         }
 
