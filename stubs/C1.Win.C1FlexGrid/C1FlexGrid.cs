@@ -248,7 +248,7 @@ namespace C1.Win.C1FlexGrid
             Select(p_nRow, p_nCol, p_nRow, p_nCol);
             if (0 < p_nRow && !base.Rows[p_nRow].Displayed)
             {
-                FirstDisplayedScrollingRowIndex = p_nRow;
+                CurrentCell = base.Rows[p_nRow].Cells[p_nCol];
             }
         }
 
