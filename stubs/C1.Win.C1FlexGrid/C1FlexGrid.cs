@@ -372,6 +372,15 @@ namespace C1.Win.C1FlexGrid
             }
         }
 
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            // 右クリックでは選択を変えない（コンテキストメニューは選択中の行に働く）
+            if (e.Button != MouseButtons.Right)
+            {
+                base.OnMouseDown(e);
+            }
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
