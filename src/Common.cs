@@ -4,6 +4,7 @@ namespace DxfPosConverter
     using System.Collections;
     using System.Drawing;
     using System.IO;
+    using System.Runtime.Serialization;
     using System.Text;
     using System.Windows.Forms;
 
@@ -152,6 +153,24 @@ namespace DxfPosConverter
                 public PointF CenterPt { get; set; }
                 public int DxfLastIdx { get; set; }
                 public PointF OffsetPt { get; set; }
+            }
+
+            /// <summary>
+            /// プロジェクトファイルの読み込みで、Projectが保存する型だけを復元するバインダ
+            /// </summary>
+            public class ProjectBinder : SerializationBinder
+            {
+                public override Type BindToType(string assemblyName, string typeName)
+                {
+                    foreach (Type type in new Type[] { typeof(Project), typeof(GraphicData), typeof(Vertex), typeof(GraphicType), typeof(ArrayList), typeof(PointF), typeof(int[]) })
+                    {
+                        if (type.FullName == typeName)
+                        {
+                            return type;
+                        }
+                    }
+                    throw new SerializationException("プロジェクトファイルに読み込めない型が含まれています。\n\n" + typeName);
+                }
             }
     
             /// <summary>

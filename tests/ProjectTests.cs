@@ -1,5 +1,8 @@
+using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
 
@@ -42,6 +45,17 @@ namespace DxfPosConverter.Tests
                 Assert.Equal("1.500", Ui.Field<TextBox>(ui.Position, "txtOffset1").Text);
                 Assert.Equal(strCell, grid[2, 1]);
                 Assert.Equal("DXF→Pos Converter - [" + strPath + "]", ui.Main.Text);
+
+                // A file holding any other type is refused, and the open project stays.
+                string strOther = Path.ChangeExtension(Dxf.Write("", ""), ".dat");
+                using (FileStream fs = File.Create(strOther))
+                {
+                    new BinaryFormatter().Serialize(fs, new Common.Project { DxfData = new ArrayList { new Version(1, 0) }, PosPoint = new ArrayList(), SelPoint = new int[Common.D_POS_MAX] });
+                }
+                ui.AnswerFile(strOther);
+                Ui.Call(ui.Main, "mnuOpen_Click", null, null);
+                Assert.EndsWith("|プロジェクトファイルに読み込めない型が含まれています。\n\nSystem.Version", ui.Dialogs.Last());
+                Assert.Equal(3, Common.g_arrDxfData.Count);
             });
         }
 
