@@ -119,6 +119,7 @@ namespace DxfPosConverter.Tests
 
                 Assert.Equal(IndexOf(new PointF(50, 60)), Common.g_arrSelPoint[6]);
                 Assert.Equal(8, ui.Main.WriteIndex);
+                Assert.True(Common.g_bEdit);
             });
         }
 
