@@ -439,7 +439,7 @@ namespace DxfPosConverter
         private void mnuSaveCsv_Click(object sender, EventArgs e)
         {
             System.Windows.Forms.SaveFileDialog dlog = new System.Windows.Forms.SaveFileDialog();
-            dlog.Filter = "CSVﾌｧｲﾙ(*.csv)|";
+            dlog.Filter = "CSVﾌｧｲﾙ(*.csv)|*.csv";
             dlog.DefaultExt = "csv";
             dlog.Title = "保存先のファイルを選択してください";
 
