@@ -463,7 +463,7 @@ namespace DxfPosConverter
                                     }
 
                                     // 除外コマンド検出
-                                    if (g_arrDxfExclusionCmd.Contains(strCur) && !p_strExclusionCmd.Contains(strCur))
+                                    if (g_arrDxfExclusionCmd.Contains(strCur) && !("\n" + p_strExclusionCmd).Contains("\n" + strCur + "\n"))
                                     {
                                         p_strExclusionCmd += strCur + "\n";
                                     }
@@ -690,7 +690,7 @@ namespace DxfPosConverter
                             }
 
                             // 除外コマンド検出
-                            if (g_arrDxfExclusionCmd.Contains(strCur) && !p_strExclusionCmd.Contains(strCur))
+                            if (g_arrDxfExclusionCmd.Contains(strCur) && !("\n" + p_strExclusionCmd).Contains("\n" + strCur + "\n"))
                             {
                                 p_strExclusionCmd += strCur + "\n";
                             }
