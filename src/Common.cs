@@ -3,6 +3,7 @@ namespace DxfPosConverter
     using System;
     using System.Collections;
     using System.Drawing;
+    using System.Globalization;
     using System.IO;
     using System.Runtime.Serialization;
     using System.Text;
@@ -978,9 +979,9 @@ namespace DxfPosConverter
 
             if (GetAttrData(p_arrReadLine, ref p_nReadIdx, p_strTarget, ref strData, p_strEndString, p_bType))
             {
-                // Text that cannot be parsed yields 0 and still counts as found. The parse uses
-                // the current culture's number format.
-                double.TryParse(strData, out p_dData);
+                // Text that cannot be parsed yields 0 and still counts as found. DXF numbers are
+                // read with a dot as the decimal point, whatever the current culture.
+                double.TryParse(strData, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p_dData);
                 bOk = true;
             }
 
@@ -1128,7 +1129,7 @@ namespace DxfPosConverter
                                         p_nReadIdx += 1;
                                         string temp = p_arrReadLine[p_nReadIdx].ToString();
                                         p_nReadIdx += 1;
-                                        double.TryParse(temp, out buf.dBulge);
+                                        double.TryParse(temp, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out buf.dBulge);
                                         bFind = true;
                                         break;
                                 }
