@@ -77,8 +77,8 @@ namespace DxfPosConverter
             }
 
             /// <summary>
-            /// 寸法軸線有無
-            /// </summary> 
+            /// グループコードの要否
+            /// </summary>
              public enum GrpCordType
              {
                  NEED,
@@ -592,7 +592,7 @@ namespace DxfPosConverter
                                                 // gives 181 points (0..360).
                                                 for (long i = nStartAngle; i <= nLastAngle; i += 2)
                                                 {
-                                                    double dAngle = (Math.PI * (double)i) / 180;
+                                                    double dAngle = (Math.PI * i) / 180;
 
                                                     Vertex buf = new Vertex();
                                                     // The point is center + cos·(major axis vector
@@ -799,8 +799,7 @@ namespace DxfPosConverter
                                         // ブロックデータを探す
                                         for (int nBlockIdx = 0; nBlockIdx < arrBlock.Count; nBlockIdx++)
                                         {
-                                            BlockData block = new BlockData();
-                                            block = (BlockData)arrBlock[nBlockIdx];
+                                            BlockData block = (BlockData)arrBlock[nBlockIdx];
 
                                             // 一致するブロック名を見つける
                                             if (block.strBlockName == strBlockName)
@@ -841,7 +840,7 @@ namespace DxfPosConverter
                                         // 73 points.
                                         for (long i = nStartAngle; i <= nLastAngle; i += 5)
                                         {
-                                            double dAngle = (Math.PI * (double)i) / 180;
+                                            double dAngle = (Math.PI * i) / 180;
 
                                             Vertex buf = new Vertex();
                                             buf.dX = data.dStartX + Math.Cos(dAngle) * data.dEndX + data.dRadius * Math.Sin(dAngle) * (-1 * data.dEndY);
