@@ -106,7 +106,7 @@ namespace DxfPosConverter
             // a null check and relies on these numbers.
             for (int nP = 0; nP < Common.D_POS_MAX; nP++)
             {
-                flgdPosition[nP + 1, 0] = (nP + 1).ToString();
+                flgdPosition[nP + 1, (int)GridColumn.No] = (nP + 1).ToString();
             }
         }
 
@@ -117,7 +117,7 @@ namespace DxfPosConverter
         private void UpdateSelectPos(object sender, EventArgs e)
         {
             //データクリア
-            flgdPosition.Clear(C1.Win.C1FlexGrid.ClearFlags.Content, 1, 1, flgdPosition.Rows.Count - 1, 2);
+            flgdPosition.Clear(C1.Win.C1FlexGrid.ClearFlags.Content, 1, (int)GridColumn.Axis1, flgdPosition.Rows.Count - 1, (int)GridColumn.Axis2);
 
             float fOffset1 = 0.0f;
             float fOffset2 = 0.0f;
@@ -287,12 +287,12 @@ namespace DxfPosConverter
             // Keys are rejected unless the check accepts them. Codes 48 to 57 are '0' to '9'. A
             // digit is refused once the text is 8 characters long.
             e.Handled = true;
-            if (CheckInputDoubleText((int)e.KeyChar, txtOffset1.Text, 48, 57, 8)) { e.Handled = false; }
+            if (CheckInputDoubleText(e.KeyChar, txtOffset1.Text, 48, 57, 8)) { e.Handled = false; }
         }
         private void txtOffset2_KeyPress(object sender, KeyPressEventArgs e)
         {
             e.Handled = true;
-            if (CheckInputDoubleText((int)e.KeyChar, txtOffset2.Text, 48, 57, 8)) { e.Handled = false; }
+            if (CheckInputDoubleText(e.KeyChar, txtOffset2.Text, 48, 57, 8)) { e.Handled = false; }
         }
         //----------------------------
         // OFFSET チェック
@@ -357,8 +357,8 @@ namespace DxfPosConverter
         public bool CheckInputDoubleText(string p_strInput)
         {
             bool bRet = false;
-            double fVal = 0.0f;
-            if (double.TryParse(p_strInput, out fVal))
+            double dVal = 0.0;
+            if (double.TryParse(p_strInput, out dVal))
             {
                 bRet = true;
             }
@@ -392,8 +392,8 @@ namespace DxfPosConverter
                 {
                     int nPos = flgdPosition.Rows.Selected[nSelIdx].Index;//No. 1-3000
                     // Cells are cleared directly instead of calling UpdateSelectPos.
-                    flgdPosition[nPos, 1] = ""; //データクリア
-                    flgdPosition[nPos, 2] = ""; //データクリア
+                    flgdPosition[nPos, (int)GridColumn.Axis1] = ""; //データクリア
+                    flgdPosition[nPos, (int)GridColumn.Axis2] = ""; //データクリア
                     int nPoint = Common.g_arrSelPoint[nPos - 1];
                     Common.g_arrSelPoint[nPos - 1] = -1;
                     // Only entries past g_nDxfLastPointIdx get the MinValue marker. Earlier
@@ -455,9 +455,9 @@ namespace DxfPosConverter
                     sw.WriteLine("No,Axis1,Axis2");
                     for (int nLine = 0; nLine < Common.D_POS_MAX; nLine++)
                     {
-                        string strAxis1 = (flgdPosition[nLine + 1, 1] != null ? flgdPosition[nLine + 1, 1].ToString() : "");
-                        string strAxis2 = (flgdPosition[nLine + 1, 2] != null ? flgdPosition[nLine + 1, 2].ToString() : "");
-                        string strLine = flgdPosition[nLine + 1, 0].ToString() + "," + strAxis1 + "," + strAxis2;
+                        string strAxis1 = (flgdPosition[nLine + 1, (int)GridColumn.Axis1] != null ? flgdPosition[nLine + 1, (int)GridColumn.Axis1].ToString() : "");
+                        string strAxis2 = (flgdPosition[nLine + 1, (int)GridColumn.Axis2] != null ? flgdPosition[nLine + 1, (int)GridColumn.Axis2].ToString() : "");
+                        string strLine = flgdPosition[nLine + 1, (int)GridColumn.No].ToString() + "," + strAxis1 + "," + strAxis2;
                         sw.WriteLine(strLine);
                     }
                 }
